@@ -78,7 +78,7 @@ public static class Scenes
     };
 
     // An object of the scene being built, under its root unless another parent is given.
-    public static GameObject Obj(string name, bool active = true, GameObject parent = null)
+    static GameObject Obj(string name, bool active = true, GameObject parent = null)
     {
         GameObject obj = new GameObject(name);
         obj.SetActive(active);
@@ -114,7 +114,7 @@ public static class Scenes
         home.LevelLoadPanel = Obj("LevelLoadPanel", false);
         home.AsyncProgress = Add<Text>("AsyncProgress", true, home.LevelLoadPanel);
         home.LoadImage = Add<Image>("LoadImage", true, home.LevelLoadPanel);
-        PurchaseCoins shop = Add<PurchaseCoins>("Shop", true, home.LevelSelectPanel);
+        PurchaseCoins shop = Add<PurchaseCoins>("Shop");
         shop.RemoveAdds_ID = "remove_ads";
         shop.Both = "unlock_all_and_remove_ads";
         shop.UnlockAllLevelsPurchase = Obj("UnlockAllLevels", true, shop.gameObject);

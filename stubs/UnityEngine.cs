@@ -128,7 +128,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(methodName, value, options);
 
         internal Component Copy()
         {

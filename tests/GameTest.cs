@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,10 +25,34 @@ public abstract class GameTest : IDisposable
         Radar.radarObjects.Clear();
         Radar.borderObjects.Clear();
         Console.SetOut(log);
+        Scenes.Install();
     }
 
     public void Dispose() => Console.SetOut(console);
 
     // What the stand-ins logged: ads, analytics, billing, URLs, drawing.
     protected string Log => log.ToString();
+
+    // Loads a scene the example builds, as the game does, and runs its first frame.
+    protected static void Load(int buildIndex)
+    {
+        SceneManager.LoadScene(buildIndex);
+        EngineHost.Run(0);
+    }
+
+    protected static GameObject Obj(string name = "GameObject", bool active = true)
+    {
+        GameObject obj = new GameObject(name);
+        obj.SetActive(active);
+        return obj;
+    }
+
+    // A script as a scene file holds it: added to an inactive object, its fields set, then activated.
+    protected static T Build<T>(Action<T> setup) where T : MonoBehaviour, new()
+    {
+        T script = Obj(typeof(T).Name, false).AddComponent<T>();
+        setup(script);
+        script.gameObject.SetActive(true);
+        return script;
+    }
 }
