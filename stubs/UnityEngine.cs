@@ -166,7 +166,8 @@ namespace UnityEngine
             if (on) Call("OnEnable");
         }
 
-        // Calls the named method, private too, when this script has one taking these arguments.
+        // Calls the named method, private too, when this script has one taking these arguments, and
+        // returns what it returns (the method itself when that is nothing); null when there is none.
         internal object Call(string method, params object[] args)
         {
             MethodInfo m = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
