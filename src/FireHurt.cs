@@ -5,6 +5,8 @@ using UnityEngine;
 public class FireHurt : MonoBehaviour {
     public List<string> tags;
     public Damage damage;
+    // The damage coroutine now running for each object inside, so one leaving stops only its own.
+    Dictionary<Collider, Coroutine> burning = new Dictionary<Collider, Coroutine>();
     // Use this for initialization
     void Start () {
 		
@@ -18,14 +20,14 @@ public class FireHurt : MonoBehaviour {
     {
         if (tags.Contains(hit.transform.tag))
         {
-            StartCoroutine("TakeDamage", hit);
+            burning[hit] = StartCoroutine("TakeDamage", hit);
         }
     }
     void OnTriggerExit(Collider hit)
     {
-        if (tags.Contains(hit.transform.tag))
+        if (tags.Contains(hit.transform.tag) && burning.ContainsKey(hit))
         {
-            StopCoroutine("TakeDamage");
+            StopCoroutine(burning[hit]);
         }
     }
     IEnumerator TakeDamage(Collider hit)
@@ -36,7 +38,7 @@ public class FireHurt : MonoBehaviour {
         damage.hitPosition = transform.position;
         hit.transform.SendMessage("TakeDamage", damage, SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds(1.5f);
-        StartCoroutine("TakeDamage", hit);
+        burning[hit] = StartCoroutine("TakeDamage", hit);
         }
     }
 }

@@ -17,13 +17,14 @@ public class Hints_ : MonoBehaviour {
 
 
     /// <summary>
-    /// Picks a random hint different from the current one. A repeat restarts the coroutine without
-    /// waiting.
+    /// Picks a random hint different from the current one, when there is another. A repeat restarts
+    /// the coroutine without waiting.
     /// </summary>
     IEnumerator UpdateHint() {
 
+        if (Hints.Length == 0) yield break;
         int r = Random.Range(0, Hints.Length);
-        if (r == CurrentHint)
+        if (r == CurrentHint && Hints.Length > 1)
         {
             StartCoroutine("UpdateHint");
             yield break;

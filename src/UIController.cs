@@ -178,6 +178,8 @@ public class UIController : MonoBehaviour
     }
     IEnumerator LoadScene(int Level)
     {
+        // A pause sets the time scale to 0, and it outlives the scene.
+        Time.timeScale = 1;
         async = SceneManager.LoadSceneAsync(Level);
         yield return null;
     }

@@ -175,19 +175,22 @@ namespace UnityEngine
             return m == null ? null : m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null) ?? m;
         }
 
-        public void StartCoroutine(string methodName, object value = null) =>
+        public Coroutine StartCoroutine(string methodName, object value = null) =>
             Run((IEnumerator)Call(methodName, value == null ? new object[0] : new[] { value }), methodName);
 
-        public void StartCoroutine(IEnumerator routine) => Run(routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => Run(routine, null);
 
-        void Run(IEnumerator body, string name)
+        Coroutine Run(IEnumerator body, string name)
         {
             EngineHost.Routine routine = new EngineHost.Routine { owner = this, name = name, body = body };
             EngineHost.routines.Add(routine);
             routine.Resume();
+            return routine;
         }
 
         public void StopCoroutine(string methodName) => EngineHost.routines.ForEach(r => r.done |= ReferenceEquals(r.owner, this) && r.name == methodName);
+
+        public void StopCoroutine(Coroutine routine) => ((EngineHost.Routine)routine).done = true;
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -309,6 +312,11 @@ namespace UnityEngine
         internal float step;
     }
 
+    public class Coroutine
+    {
+        internal Coroutine() { }
+    }
+
     public class WaitForSeconds
     {
         internal readonly float seconds;
@@ -324,7 +332,7 @@ namespace UnityEngine
         internal static readonly List<(GameObject obj, double at)> destroys = new List<(GameObject, double)>();
         internal static double clock;
 
-        internal class Routine
+        internal class Routine : Coroutine
         {
             public MonoBehaviour owner;
             public string name;

@@ -90,6 +90,10 @@ public class LevelTests : GameTest
         Assert.Contains("interstitial 3", Log);
         EngineHost.Run(1, 10);
         Assert.False(ui.Level_Start.activeSelf);
+        ui.Btn_Restart();
+        EngineHost.Run(0, 4);
+        EngineHost.Run(1, 7);
+        Assert.True(UI.Level_Start.activeSelf);
     }
 
     [Theory]

@@ -253,9 +253,13 @@ public class ObjectTests : GameTest
         Assert.Equal(new Vector3(1, 2, 3), victim.hits[0].hitPosition);
         EngineHost.Run(1.5f);
         Assert.Equal(2, victim.hits.Count);
+        Collider stays = Tagged("Player", "Stays");
+        Victim staying = stays.gameObject.AddComponent<Victim>();
+        hurt.SendMessage("OnTriggerEnter", stays);
         hurt.SendMessage("OnTriggerExit", player);
         EngineHost.Run(1.5f, 3);
         Assert.Equal(2, victim.hits.Count);
+        Assert.Equal(4, staying.hits.Count);
     }
 
     [Fact]
@@ -338,6 +342,8 @@ public class ObjectTests : GameTest
         Assert.Equal(0.5f, distance.DistanceBar.fillAmount);
         Assert.False(CompanionDistance.UpdateValue);
         Assert.NotSame(firstHint, hints.Hints.Single(h => h.activeSelf));
+        Assert.True(Build<Hints_>(h => h.Hints = new[] { Obj("OnlyHint", false) }).Hints[0].activeSelf);
+        Build<Hints_>(h => { });
         Assert.Single(Regex.Matches(Log, @"DrawTexture Minimap at \(x:76\.80, y:270\.00, width:249\.60, height:237\.60\)"));
 
         ChangeSprite change = Build<ChangeSprite>(c => { c.Sword = new Sprite(); c.Punch = new Sprite(); c.Img = Obj().AddComponent<Image>(); });
