@@ -13,6 +13,6 @@ public class FPSDisplay : MonoBehaviour {
 		deltaTime	+=	(Time.deltaTime	-	deltaTime)	*	0.1f;
 		fps	=	(1.0f	/	deltaTime);
 
-		DisplayText.GetComponent<Text>().text = "FPS is : " +  fps;
+		DisplayText.text = "FPS is : " +  fps;
 	}
 }

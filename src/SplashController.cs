@@ -47,7 +47,7 @@ public class SplashController : MonoBehaviour
         // place.
         if (GameObject.Find("ChartboostTimer") != null)
         {
-            Destroy(GameObject.Find("ChartboostTimer").gameObject);
+            Destroy(GameObject.Find("ChartboostTimer"));
         }
 
         FadeObject.GetComponent<EasyTween>().OpenCloseObjectAnimation();
