@@ -20,10 +20,10 @@ public class CutSceneStory : MonoBehaviour {
     }
     IEnumerator PlayText()
     {
-        string i = Story[CurrentIndex];
-        for(int j=0;j<i.Length ; j++)
+        string text = Story[CurrentIndex];
+        for(int j=0;j<text.Length ; j++)
         {
-            txt.text += (i[j] );
+            txt.text += text[j];
             yield return new WaitForSeconds(0.05f);
         }
         CurrentIndex += 1;
