@@ -176,19 +176,17 @@ namespace UnityEngine
         }
 
         public Coroutine StartCoroutine(string methodName, object value = null) =>
-            Run((IEnumerator)Call(methodName, value == null ? new object[0] : new[] { value }), methodName);
+            Run((IEnumerator)Call(methodName, value == null ? new object[0] : new[] { value }));
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Run(routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => Run(routine);
 
-        Coroutine Run(IEnumerator body, string name)
+        Coroutine Run(IEnumerator body)
         {
-            EngineHost.Routine routine = new EngineHost.Routine { owner = this, name = name, body = body };
+            EngineHost.Routine routine = new EngineHost.Routine { owner = this, body = body };
             EngineHost.routines.Add(routine);
             routine.Resume();
             return routine;
         }
-
-        public void StopCoroutine(string methodName) => EngineHost.routines.ForEach(r => r.done |= ReferenceEquals(r.owner, this) && r.name == methodName);
 
         public void StopCoroutine(Coroutine routine) => ((EngineHost.Routine)routine).done = true;
 
@@ -335,7 +333,6 @@ namespace UnityEngine
         internal class Routine : Coroutine
         {
             public MonoBehaviour owner;
-            public string name;
             public IEnumerator body;
             public double wakeAt;
             public bool done;
